@@ -1,4 +1,4 @@
-# The one test: the client prints the updates from stubs/proxy.py and their rate.
+# Test: the client prints the stand-in's updates and their rate.
 dotnet build src/wccoa/WCCOAClientExample1 || exit 1
 (sleep 4; echo "Sys:A 1"; echo "Sys:B 2"; sleep 6; echo "Sys:C 3") | timeout 30 python3 stubs/proxy.py &
 sleep 1

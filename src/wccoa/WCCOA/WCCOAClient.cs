@@ -28,8 +28,10 @@ namespace Roc.WCCOA
 			writer = new StreamWriter(stream) { AutoFlush = true };
 			new Thread(() => {
 				string line;
-				while ((line = reader.ReadLine()) != null)
-					callbacks?.Invoke(this, new ArrayList(line.Split('\t')));
+				try {
+					while ((line = reader.ReadLine()) != null)
+						callbacks?.Invoke(this, new ArrayList(line.Split('\t')));
+				} catch (IOException) { }
 			}).Start();
 		}
 
